@@ -13,9 +13,6 @@ using System.Threading.Tasks;
 using MySql.Data.MySqlClient;
 using Newtonsoft.Json.Linq;
 
-using Server = QueryMaster.GameServer.Server;
-using QueryMaster;
-
 namespace SteamStats.Controllers
 {
     public class HomeController : Controller

@@ -1,0 +1,1 @@
+<%@ Application Inherits="SteamStats.MvcApplication" Language="C#" %>
