@@ -1,18 +1,13 @@
-// Stand-in for OWIN and ASP.NET Identity, which no registry serves here: only the members SteamStats calls.
-// Signing in with Steam is not rebuilt: SteamSignInModule signs a request in as the user whose id its "user" cookie holds.
+// Stand-in for OWIN, ASP.NET Identity and Steam sign-in: SteamSignInModule signs a request in as its "user" cookie's user id.
 using System.Security.Principal;
 using System.Web;
 using Microsoft.Owin;
 
 namespace Microsoft.Owin
 {
-    public interface IOwinContext
-    {
-    }
+    public interface IOwinContext { }
 
-    class OwinContext : IOwinContext
-    {
-    }
+    class OwinContext : IOwinContext { }
 
     public class SteamSignInModule : IHttpModule
     {
@@ -28,9 +23,7 @@ namespace Microsoft.Owin
             };
         }
 
-        public void Dispose()
-        {
-        }
+        public void Dispose() { }
     }
 }
 
@@ -38,10 +31,7 @@ namespace System.Web
 {
     public static class HttpContextBaseExtensions
     {
-        public static IOwinContext GetOwinContext(this HttpContextBase context)
-        {
-            return new OwinContext();
-        }
+        public static IOwinContext GetOwinContext(this HttpContextBase context) => new OwinContext();
     }
 }
 
@@ -49,15 +39,9 @@ namespace Microsoft.AspNet.Identity.Owin
 {
     public static class OwinContextExtensions
     {
-        public static T Get<T>(this IOwinContext context) where T : new()
-        {
-            return new T();
-        }
+        public static T Get<T>(this IOwinContext context) where T : new() => new T();
 
-        public static T GetUserManager<T>(this IOwinContext context) where T : new()
-        {
-            return new T();
-        }
+        public static T GetUserManager<T>(this IOwinContext context) where T : new() => new T();
     }
 }
 
@@ -65,9 +49,6 @@ namespace Microsoft.AspNet.Identity
 {
     public static class IdentityExtensions
     {
-        public static string GetUserId(this IIdentity identity)
-        {
-            return identity.Name;
-        }
+        public static string GetUserId(this IIdentity identity) => identity.Name;
     }
 }
