@@ -4,7 +4,7 @@ cd "$(dirname "$0")/.." || exit 1
 setsid ./start.sh > /tmp/steamstats-start.log 2>&1 &
 start=$!
 trap 'kill -- -$start' EXIT
-until curl -s -o /dev/null http://127.0.0.1:8080/; do
+until curl -sf -o /dev/null http://127.0.0.1:8080/Home/About; do
     kill -0 $start 2>/dev/null || { cat /tmp/steamstats-start.log; exit 1; }
     sleep 2
 done
