@@ -13,7 +13,7 @@ class Handler(BaseHTTPRequestHandler):
         if url.path.startswith("/IGameServersService/GetServerList/"):
             parts = query["filter"][0].split("\\")[1:]
             address = dict(zip(parts[::2], parts[1::2])).get("addr")
-            response = {"servers": [data["servers"][address]] if address in data["servers"] else []}
+            response = {"servers": [data["servers"][address]]} if address in data["servers"] else {}
         else:
             ids = query["steamids"][0].split(",")
             response = {"players": [dict(data["players"][i], steamid=i) for i in ids if i in data["players"]]}

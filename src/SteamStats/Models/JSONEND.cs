@@ -13,7 +13,7 @@ namespace SteamStats.Models
                 var st = string.Format(@"http://api.steampowered.com/IGameServersService/GetServerList/v1/?key=YOUR_STEAM_API_KEY&filter=\addr\{0}", ip);
                 var url = new Uri(st);
                 var json = wc.DownloadString(url);
-                return JObject.Parse(json)["response"]["servers"].First;
+                return JObject.Parse(json)["response"]["servers"]?.First;
             }
         }
     }
